@@ -1,0 +1,11 @@
+namespace ryosyudotnet.My {
+    
+    
+    [global::System.Runtime.CompilerServices.CompilerGeneratedAttribute()]
+    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.VisualStudio.Editors.SettingsDesigner.SettingsSingleF" +
+        "ileGenerator", "10.0.0.0")]
+    internal sealed partial class MySettings : global::System.Configuration.ApplicationSettingsBase {
+        
+        private static MySettings defaultInstance = ((MySettings)(global::System.Configuration.ApplicationSettingsBase.Synchronized(new MySettings())));
+    }
+}
