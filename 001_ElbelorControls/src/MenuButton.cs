@@ -175,6 +175,8 @@ namespace Elbelor.Controls
             path.AddLine(rc.Left,rc.Bottom-r.Height/2,rc.Left,rc.Top+r.Height/2);
             //左上角丸
             path.AddArc(rc.Left,rc.Top,r.Width,r.Height,180,90);
+            // Closing the figure makes it a whole outline; an open one gives an empty region under Mono.
+            path.CloseFigure();
 
             return path;
         }

@@ -392,7 +392,7 @@ namespace ryosyudotnet
 
 		private void frmMdi_Load(object sender, System.EventArgs e)
 		{
-			if(R.GetRegKey("DbPath") == string.Empty)
+			if(string.IsNullOrEmpty(R.GetRegKey("DbPath")))
 			{
 				// With no stored path, the database is looked for next to the executable and saved
 				// to the registry only if it exists. Otherwise the user must register the path in
@@ -461,7 +461,7 @@ namespace ryosyudotnet
 				frmMenuInstance.MdiParent = this;
 				frmMenuInstance.Show();
 			}
-			if(R.GetRegKey("Form") != string.Empty)
+			if(!string.IsNullOrEmpty(R.GetRegKey("Form")))
 			{
 				try
 				{
@@ -475,7 +475,7 @@ namespace ryosyudotnet
 					L.WriteErrLog(this.Name,ex.Message);
 				}
 			}
-			if(R.GetRegKey("LastOptimize") == string.Empty)
+			if(string.IsNullOrEmpty(R.GetRegKey("LastOptimize")))
 			{
 				// Seeding today's date on first run puts the first weekly optimization prompt
 				// seven days out instead of right away.

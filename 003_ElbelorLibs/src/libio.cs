@@ -1,0 +1,7 @@
+namespace Elbelor.Libs
+{
+	/// <summary>libole の基底クラス</summary>
+	public class libio
+	{
+	}
+}

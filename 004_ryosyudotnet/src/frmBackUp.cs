@@ -1,0 +1,9 @@
+namespace ryosyudotnet
+{
+	public class frmBackUp : System.Windows.Forms.Form
+	{
+		public frmBackUp()
+		{
+		}
+	}
+}

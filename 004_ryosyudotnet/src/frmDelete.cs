@@ -1,0 +1,9 @@
+namespace ryosyudotnet
+{
+	public class frmDelete : System.Windows.Forms.Form
+	{
+		public frmDelete()
+		{
+		}
+	}
+}

@@ -1,0 +1,9 @@
+namespace ryosyudotnet
+{
+	public class frmDenpyo : System.Windows.Forms.Form
+	{
+		public frmDenpyo()
+		{
+		}
+	}
+}

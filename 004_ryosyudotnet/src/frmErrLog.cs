@@ -1,0 +1,9 @@
+namespace ryosyudotnet
+{
+	public class frmErrLog : System.Windows.Forms.Form
+	{
+		public frmErrLog()
+		{
+		}
+	}
+}

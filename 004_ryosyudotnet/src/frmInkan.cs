@@ -1,0 +1,9 @@
+namespace ryosyudotnet
+{
+	public class frmInkan : System.Windows.Forms.Form
+	{
+		public frmInkan()
+		{
+		}
+	}
+}

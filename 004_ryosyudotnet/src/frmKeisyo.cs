@@ -1,0 +1,9 @@
+namespace ryosyudotnet
+{
+	public class frmKeisyo : System.Windows.Forms.Form
+	{
+		public frmKeisyo()
+		{
+		}
+	}
+}

@@ -1,0 +1,9 @@
+namespace ryosyudotnet
+{
+	public class frmMydata : System.Windows.Forms.Form
+	{
+		public frmMydata()
+		{
+		}
+	}
+}

@@ -1,0 +1,9 @@
+namespace ryosyudotnet
+{
+	public class frmNyukin : System.Windows.Forms.Form
+	{
+		public frmNyukin()
+		{
+		}
+	}
+}

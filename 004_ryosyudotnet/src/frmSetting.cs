@@ -1,0 +1,9 @@
+namespace ryosyudotnet
+{
+	public class frmSetting : System.Windows.Forms.Form
+	{
+		public frmSetting()
+		{
+		}
+	}
+}

@@ -1,0 +1,9 @@
+namespace ryosyudotnet
+{
+	public class frmSqlReader : System.Windows.Forms.Form
+	{
+		public frmSqlReader()
+		{
+		}
+	}
+}

@@ -1,0 +1,9 @@
+namespace ryosyudotnet
+{
+	public class frmSyohizei : System.Windows.Forms.Form
+	{
+		public frmSyohizei()
+		{
+		}
+	}
+}

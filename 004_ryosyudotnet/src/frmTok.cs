@@ -1,0 +1,9 @@
+namespace ryosyudotnet
+{
+	public class frmTok : System.Windows.Forms.Form
+	{
+		public frmTok()
+		{
+		}
+	}
+}

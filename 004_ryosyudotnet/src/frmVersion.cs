@@ -1,0 +1,9 @@
+namespace ryosyudotnet
+{
+	public class frmVersion : System.Windows.Forms.Form
+	{
+		public frmVersion()
+		{
+		}
+	}
+}
