@@ -179,6 +179,54 @@ namespace ryosyudotnet
 				clsLib.OleCon.Close();
 			}
 		}
+		/// <summary>SELECTを実行し結果を返す（値はパラメータ "?" で渡す）</summary>
+		public System.Data.DataTable GetTable(string strSql, params object[] values)
+		{
+			libole clsLib = new libole();
+			clsLib.StrDbName = ryosyudotnet.strDbName;
+			if (! clsLib.Create_Connection() || ! clsLib.Create_Cmd_Select() ) {
+				MessageBox.Show( "接続できません。\r\n詳細はエラーログを確認して下さい。", "コネクションエラー", MessageBoxButtons.OK, MessageBoxIcon.Error );
+				return null;
+			}
+			clsLib.OleCmdSelect.CommandText = strSql;
+			foreach (object v in values) {
+				clsLib.OleCmdSelect.Parameters.AddWithValue("?", v);
+			}
+			try {
+				clsLib.Create_Adapter();
+				System.Data.DataTable dt = new System.Data.DataTable();
+				clsLib.OleDa.Fill(dt);
+				return dt;
+			}catch (Exception e) {
+				MessageBox.Show(e.Message, "エラー", MessageBoxButtons.OK, MessageBoxIcon.Error );
+				clsLib.WriteErrLog("GetTable", e.Message);
+				return null;
+			}
+		}
+		/// <summary>更新系SQLを実行し件数を返す（値はパラメータ "?" で渡す、失敗時は-1）</summary>
+		public int ExecuteParam(string strSql, params object[] values)
+		{
+			libole clsLib = new libole();
+			clsLib.StrDbName = ryosyudotnet.strDbName;
+			if (! clsLib.Create_Connection() || ! clsLib.Create_Cmd() ) {
+				MessageBox.Show( "接続できません。\r\n詳細はエラーログを確認して下さい。", "コネクションエラー", MessageBoxButtons.OK, MessageBoxIcon.Error );
+				return -1;
+			}
+			clsLib.OleCmd.CommandText = strSql;
+			foreach (object v in values) {
+				clsLib.OleCmd.Parameters.AddWithValue("?", v);
+			}
+			clsLib.OleCon.Open();
+			try {
+				return clsLib.OleCmd.ExecuteNonQuery();
+			}catch (Exception e) {
+				MessageBox.Show(e.Message, "エラー", MessageBoxButtons.OK, MessageBoxIcon.Error );
+				clsLib.WriteErrLog("ExecuteParam", e.Message);
+				return -1;
+			}finally{
+				clsLib.OleCon.Close();
+			}
+		}
 		/// <summary>指定されたレジストリ変数の値を得る</summary>
 		public string GetRegKey(string strValueName)
 		{
