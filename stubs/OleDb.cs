@@ -105,7 +105,18 @@ namespace System.Data.OleDb
 			else if (schema == OleDbSchemaGuid.Indexes)
 				cmd.CommandText = "SELECT tbl_name AS TABLE_NAME, name AS INDEX_NAME FROM sqlite_master WHERE type = 'index' ORDER BY tbl_name";
 			else if (schema == OleDbSchemaGuid.Primary_Keys)
-				cmd.CommandText = "SELECT m.name AS TABLE_NAME, p.name AS COLUMN_NAME FROM sqlite_master m, pragma_table_info(m.name) p WHERE m.type = 'table' AND p.pk > 0 ORDER BY m.name";
+			{
+				dt.Columns.Add("TABLE_NAME");
+				dt.Columns.Add("COLUMN_NAME");
+				foreach (DataRow t in GetOleDbSchemaTable(OleDbSchemaGuid.Tables, new object[] { null, null, null, "TABLE" }).Rows)
+				{
+					cmd.CommandText = "PRAGMA table_info(\"" + t["TABLE_NAME"].ToString().Replace("\"", "\"\"") + "\")";
+					using (SqliteDataReader rs = cmd.ExecuteReader())
+						while (rs.Read())
+							if (Convert.ToInt32(rs["pk"]) > 0) dt.Rows.Add(t["TABLE_NAME"], rs["name"]);
+				}
+				return dt;
+			}
 			else
 				throw new OleDbException("未対応のスキーマです。");
 			using (SqliteDataReader rs = cmd.ExecuteReader())
