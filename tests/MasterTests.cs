@@ -37,7 +37,6 @@ namespace ryosyudotnet.Tests
 			using (frmTok f = new frmTok())
 			{
 				f.Show();
-				TestDb.Click(f, "frmTok_Activated");
 				TestDb.Field<TextBox>(f, "txtName").Text = "山田商店";
 				TestDb.Field<ComboBox>(f, "cmbKeisyo").Text = "御中";
 				TestDb.Click(f, "btnSave_Click");

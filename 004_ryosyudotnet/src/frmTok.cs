@@ -186,6 +186,7 @@ namespace ryosyudotnet
 			this.cmbKeisyo.Name = "cmbKeisyo";
 			this.cmbKeisyo.Size = new System.Drawing.Size(140, 20);
 			this.cmbKeisyo.TabIndex = 6;
+			this.cmbKeisyo.Enter += new System.EventHandler(this.cmbKeisyo_Enter);
 			// 
 			// btnNew
 			// 
@@ -246,7 +247,6 @@ namespace ryosyudotnet
 			this.MaximizeBox = false;
 			this.Name = "frmTok";
 			this.Text = "frmTok 発行先の登録";
-			this.Activated += new System.EventHandler(this.frmTok_Activated);
 			this.Load += new System.EventHandler(this.frmTok_Load);
 			this.ResumeLayout(false);
 		}
@@ -254,11 +254,12 @@ namespace ryosyudotnet
 
 		private void frmTok_Load(object sender, System.EventArgs e)
 		{
+			cmbKeisyo_Enter(this, EventArgs.Empty);
 			ShowList();
 		}
 
-		/// <summary>敬称の一覧は画面がアクティブになるたびに読み直す（敬称の登録を反映する）</summary>
-		private void frmTok_Activated(object sender, System.EventArgs e)
+		/// <summary>敬称の一覧は入力のたびに読み直す（敬称の登録を反映する）</summary>
+		private void cmbKeisyo_Enter(object sender, System.EventArgs e)
 		{
 			DataTable dt = R.GetTable("SELECT keisyo FROM tblkeisyo ORDER BY keisyo ");
 			if (dt == null) { return; }
