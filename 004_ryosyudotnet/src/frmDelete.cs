@@ -38,6 +38,7 @@ namespace ryosyudotnet
 			// 
 			// dtpDate
 			// 
+			this.dtpDate.Format = System.Windows.Forms.DateTimePickerFormat.Short;
 			this.dtpDate.Location = new System.Drawing.Point(196, 12);
 			this.dtpDate.Name = "dtpDate";
 			this.dtpDate.Size = new System.Drawing.Size(130, 19);

@@ -144,6 +144,7 @@ namespace ryosyudotnet
 			// 
 			// dtpDate
 			// 
+			this.dtpDate.Format = System.Windows.Forms.DateTimePickerFormat.Short;
 			this.dtpDate.Location = new System.Drawing.Point(80, 12);
 			this.dtpDate.MoveEnter = true;
 			this.dtpDate.Name = "dtpDate";

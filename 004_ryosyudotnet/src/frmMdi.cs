@@ -698,7 +698,8 @@ namespace ryosyudotnet
 				// ignored on both sides.
 				if(NowTime.Date < LastTime.AddDays(7))
 				{
-					System.Windows.Forms.Application.Exit();
+					// The form is already closing, so it just returns; calling Application.Exit from
+					// here raises this Closing event again (endlessly under Mono).
 					return;
 				}
 			}
@@ -725,7 +726,6 @@ namespace ryosyudotnet
 					// prompts again at the next close. After a failure Cancel stays false and the
 					// form still closes.
 					R.SetRegKey("LastOptimize",System.DateTime.Now.Date.ToShortDateString());
-					System.Windows.Forms.Application.Exit();
 				}
 				else
 				{
@@ -736,8 +736,7 @@ namespace ryosyudotnet
 			}
 			else if (result == System.Windows.Forms.DialogResult.No)
 			{
-				//いいえが選択された時
-				System.Windows.Forms.Application.Exit();
+				//いいえが選択された時（そのまま閉じる）
 			}
 			else if (result == System.Windows.Forms.DialogResult.Cancel)
 			{

@@ -47,6 +47,7 @@ namespace ryosyudotnet
 			// 
 			// dtpFrom
 			// 
+			this.dtpFrom.Format = System.Windows.Forms.DateTimePickerFormat.Short;
 			this.dtpFrom.Location = new System.Drawing.Point(56, 12);
 			this.dtpFrom.MoveEnter = true;
 			this.dtpFrom.Name = "dtpFrom";
@@ -62,6 +63,7 @@ namespace ryosyudotnet
 			// 
 			// dtpTo
 			// 
+			this.dtpTo.Format = System.Windows.Forms.DateTimePickerFormat.Short;
 			this.dtpTo.Location = new System.Drawing.Point(216, 12);
 			this.dtpTo.MoveEnter = true;
 			this.dtpTo.Name = "dtpTo";
