@@ -25,7 +25,7 @@ namespace System.Data.OleDb
 	}
 
 	/// <summary>Stand-in: a connection to the SQLite file named by Data Source.</summary>
-	public sealed class OleDbConnection : IDisposable
+	public sealed class OleDbConnection
 	{
 		private string connectionString = "";
 		internal SqliteConnection Inner;
@@ -77,8 +77,6 @@ namespace System.Data.OleDb
 		{
 			if (Inner != null) Inner.Close();
 		}
-
-		public void Dispose() { Close(); }
 
 		public OleDbTransaction BeginTransaction()
 		{
@@ -139,11 +137,10 @@ namespace System.Data.OleDb
 	{
 		internal List<object> Values = new List<object>();
 		public void AddWithValue(string parameterName, object value) { Values.Add(value ?? DBNull.Value); }
-		public void Clear() { Values.Clear(); }
 	}
 
 	/// <summary>Stand-in: a command run on the SQLite connection.</summary>
-	public sealed class OleDbCommand : IDisposable
+	public sealed class OleDbCommand
 	{
 		private readonly OleDbParameterCollection parameters = new OleDbParameterCollection();
 
@@ -175,18 +172,16 @@ namespace System.Data.OleDb
 		public object ExecuteScalar() { return ToSqlite().ExecuteScalar(); }
 		public int ExecuteNonQuery() { return ToSqlite().ExecuteNonQuery(); }
 		public OleDbDataReader ExecuteReader() { return new OleDbDataReader(ToSqlite().ExecuteReader()); }
-		public void Dispose() { }
 	}
 
 	/// <summary>Stand-in: a forward-only reader over the SQLite reader.</summary>
-	public sealed class OleDbDataReader : IDisposable
+	public sealed class OleDbDataReader
 	{
 		internal SqliteDataReader Inner;
 		internal OleDbDataReader(SqliteDataReader inner) { Inner = inner; }
 
 		public bool Read() { return Inner.Read(); }
 		public void Close() { Inner.Close(); }
-		public void Dispose() { Inner.Close(); }
 		public int FieldCount { get { return Inner.FieldCount; } }
 		public string GetName(int i) { return Inner.GetName(i); }
 		public Type GetFieldType(int i) { return Inner.GetFieldType(i); }
@@ -194,62 +189,28 @@ namespace System.Data.OleDb
 		public object this[string name] { get { return Inner[name]; } }
 	}
 
-	/// <summary>Stand-in: fills and updates tables with its four commands.</summary>
+	/// <summary>Stand-in: fills a table with its select command (libole also sets the other three).</summary>
 	public sealed class OleDbDataAdapter
 	{
 		public OleDbCommand SelectCommand { get; set; }
 		public OleDbCommand InsertCommand { get; set; }
 		public OleDbCommand UpdateCommand { get; set; }
 		public OleDbCommand DeleteCommand { get; set; }
-		internal OleDbCommandBuilder Builder;
-
-		private SqliteDataAdapter Open(out bool opened)
-		{
-			OleDbConnection con = SelectCommand.Connection;
-			opened = con.State != ConnectionState.Open;
-			if (opened) con.Open();
-			SqliteDataAdapter da = new SqliteDataAdapter(SelectCommand.ToSqlite());
-			if (InsertCommand != null) da.InsertCommand = InsertCommand.ToSqlite();
-			if (UpdateCommand != null) da.UpdateCommand = UpdateCommand.ToSqlite();
-			if (DeleteCommand != null) da.DeleteCommand = DeleteCommand.ToSqlite();
-			if (Builder != null) new SqliteCommandBuilder(da);
-			return da;
-		}
-
-		public int Fill(DataSet dataSet, string srcTable)
-		{
-			bool opened;
-			SqliteDataAdapter da = Open(out opened);
-			try { return da.Fill(dataSet, srcTable); }
-			finally { if (opened) SelectCommand.Connection.Close(); }
-		}
 
 		public int Fill(DataTable dataTable)
 		{
-			bool opened;
-			SqliteDataAdapter da = Open(out opened);
-			try { return da.Fill(dataTable); }
-			finally { if (opened) SelectCommand.Connection.Close(); }
-		}
-
-		public int Update(DataTable dataTable)
-		{
-			bool opened;
-			SqliteDataAdapter da = Open(out opened);
-			try { return da.Update(dataTable); }
-			finally { if (opened) SelectCommand.Connection.Close(); }
+			OleDbConnection con = SelectCommand.Connection;
+			bool opened = con.State != ConnectionState.Open;
+			if (opened) con.Open();
+			try { return new SqliteDataAdapter(SelectCommand.ToSqlite()).Fill(dataTable); }
+			finally { if (opened) con.Close(); }
 		}
 	}
 
-	/// <summary>Stand-in: makes the adapter's insert, update and delete commands from its select.</summary>
+	/// <summary>Stand-in: the command builder that libole.Create_Cb makes for the adapter.</summary>
 	public sealed class OleDbCommandBuilder
 	{
-		private readonly OleDbDataAdapter adapter;
-		public OleDbCommandBuilder(OleDbDataAdapter adapter)
-		{
-			this.adapter = adapter;
-			adapter.Builder = this;
-		}
-		public void RefreshSchema() { adapter.Builder = this; }
+		public OleDbCommandBuilder(OleDbDataAdapter adapter) { }
+		public void RefreshSchema() { }
 	}
 }
