@@ -174,7 +174,7 @@ namespace ryosyudotnet
 			if (ofdInkan.ShowDialog(this) != DialogResult.OK) { return; }
 			try
 			{
-				picInkan.Image = new Bitmap(new MemoryStream(File.ReadAllBytes(ofdInkan.FileName)));
+				picInkan.Image = Image.FromStream(new MemoryStream(File.ReadAllBytes(ofdInkan.FileName)));
 			}
 			catch (Exception ex)
 			{
