@@ -44,6 +44,7 @@ namespace ryosyudotnet.Tests
 			L.StrDbName = path;
 			Assert.False(L.Create_Connection());
 			Assert.False(File.Exists(path));
+			Assert.False(new Elbelor.Libs.libole().Create_Catalog());
 		}
 
 		[Fact]

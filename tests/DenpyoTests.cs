@@ -20,6 +20,9 @@ namespace ryosyudotnet.Tests
 					f.Show();
 					TestDb.Field<ComboBox>(f, "cmbTok").Text = "山田商店";
 					TestDb.Field<ComboBox>(f, "cmbKeisyo").Text = "御中";
+					// pasted text that only double.TryParse takes
+					TestDb.Field<TextBox>(f, "txtKingaku").Text = "1e5";
+					Assert.Equal("0", TestDb.Field<Label>(f, "lblSyohizei").Text);
 					TestDb.Field<TextBox>(f, "txtKingaku").Text = "1080";
 					Assert.Equal("80", TestDb.Field<Label>(f, "lblSyohizei").Text);
 					TestDb.Click(f, "btnKakutei_Click");

@@ -187,6 +187,7 @@ namespace Elbelor.Controls
 			Brush whiteBrush=new SolidBrush(this.ForeColor);
 			pe.Graphics.DrawString(this.Text,this.Font,whiteBrush,(RectangleF)ClientRectangle,sf);
 			whiteBrush.Dispose();
+			sf.Dispose();
 		}
 	}
 }

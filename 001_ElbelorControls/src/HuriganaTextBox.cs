@@ -114,14 +114,14 @@ namespace Elbelor.Controls
 													ImmGetCompositionString(hIMC, GCS_RESULTREADSTR, sb, sb.Capacity); 
 													ImmReleaseContext(this.Handle, hIMC); 
 													if (ImeComposed!=null){
-														// ToString(0,sz) assumes the returned size fits in
-														// the buffer's length; the same text is passed both
-														// to the event and to the linked control.
-														ImeComposed(this,new ImeComposedEventArgs(sb.ToString(0,sz)));
+														// The returned size counts bytes, not characters,
+														// so the whole buffer is read; the same text is
+														// passed both to the event and to the linked control.
+														ImeComposed(this,new ImeComposedEventArgs(sb.ToString()));
 													}
 													//連結コントロールに文字出力
 													if(ChildControl!=null)
-														SetCompositionStr(ChildControl,sb.ToString(0,sz));
+														SetCompositionStr(ChildControl,sb.ToString());
 												}
 											}
 						break;
@@ -232,6 +232,7 @@ namespace Elbelor.Controls
 			}else{
 				this.BackColor =SystemColors.Control;
 			}
+			base.OnGotFocus(e);
 		}
 		/// <summary>
 		/// フォーカスを失なった時背景色を変える
@@ -244,6 +245,7 @@ namespace Elbelor.Controls
 			}else{
 				this.BackColor =SystemColors.Control;
 			}
+			base.OnLostFocus(e);
 		}
 		/// <summary>
 		/// MoveEnter=TRUE の場合Enterkeyで次項目に移動する

@@ -295,9 +295,12 @@ namespace Elbelor.Controls
 				LinearGradientMode.Vertical);
 			// Inflating by -1 moves each edge in by one pixel, so the gloss stays inside the solid
 			// fill. A 100x30 client becomes 98x28 at (1,1).
-			Region gr=new Region(this.GetButtonRegionPath(-1,0));
+			GraphicsPath gp=this.GetButtonRegionPath(-1,0);
+			Region gr=new Region(gp);
 			g.FillRegion(gb,gr);
 			gb.Dispose();
+			gr.Dispose();
+			gp.Dispose();
         }
         /// <summary>
         /// ボタンのTextを(上下左右中央寄せ)描画する
@@ -408,7 +411,11 @@ namespace Elbelor.Controls
         {
             // The clip region is rebuilt from the new client size before base.OnResize runs, so
             // the rounded outline always matches the current size.
-            this.Region=new Region(this.GetButtonRegionPath(0,0));
+            Region oldRegion=this.Region;
+            GraphicsPath path=this.GetButtonRegionPath(0,0);
+            this.Region=new Region(path);
+            path.Dispose();
+            if(oldRegion!=null)oldRegion.Dispose();
             base.OnResize (e);
             //ボタンをリサイズすると背景が汚くなるので、再描画を行う為にEeventArgsを保存、
             //Idleになったら再描画しイベントArgをnullにする

@@ -131,7 +131,11 @@ namespace Elbelor.Controls
 				if(this.Text==string.Empty){
 					return 0;
 				}else{
-					return decimal.Parse(this.Text);
+					// Pasted text that is not a number reads as 0, like an empty field. The key
+					// filter allows only '.' as the decimal point, whatever the culture.
+					decimal d;
+					decimal.TryParse(this.Text, System.Globalization.NumberStyles.Number, System.Globalization.CultureInfo.InvariantCulture, out d);
+					return d;
 				}
 			}
 		}
@@ -144,7 +148,9 @@ namespace Elbelor.Controls
 				if(this.Text==string.Empty){
 					return 0;
 				}else{
-					return double.Parse(this.Text);
+					double d;
+					double.TryParse(this.Text, System.Globalization.NumberStyles.Float | System.Globalization.NumberStyles.AllowThousands, System.Globalization.CultureInfo.InvariantCulture, out d);
+					return d;
 				}
 			}
 		}
@@ -187,6 +193,9 @@ namespace Elbelor.Controls
 						result=e.KeyChar;
 					}
 					break;
+				case (char)3://Ctrl+C
+				case (char)22://Ctrl+V
+				case (char)24://Ctrl+X
 				case (char)8://バックスペースキー
 					result=e.KeyChar;
 					break;
@@ -211,6 +220,7 @@ namespace Elbelor.Controls
 			if(this.ReadOnly==false){
 				this.BackColor=GotFocusColor;
 			}
+			base.OnGotFocus(e);
 		}
 		/// <summary>
 		/// フォーカスを失なった時背景色を変える
@@ -228,11 +238,13 @@ namespace Elbelor.Controls
 			// The early return leaves the field empty, so decimalValue reads it as 0.
 			if(this.Text.Length==1 && this.Text.IndexOf("-")>-1){
 				this.Text =string.Empty;
+				base.OnLostFocus(e);
 				return;
 			}
 			if(this.Text.Length>1 && this.Text.IndexOf("-")>-1){
 				this.Text = "-"+this.Text.Remove(this.Text.IndexOf("-"),1);
 			}
+			base.OnLostFocus(e);
 		}
 		/// <summary>
 		/// MoveEnter=TRUE の場合Enterkeyで次項目に移動する

@@ -133,7 +133,7 @@ namespace Elbelor.Controls
 		protected  override void OnGotFocus(System.EventArgs e)
 		{
 			this.BackColor=this.GotFocusColor;
-
+			base.OnGotFocus(e);
 		}
 		/// <summary>
 		/// フォーカスを失なった時背景色を変える
@@ -142,6 +142,7 @@ namespace Elbelor.Controls
 		protected  override void OnLostFocus(System.EventArgs e)
 		{
 			this.BackColor=this.LostFocusColor;
+			base.OnLostFocus(e);
 		}
 		/// <summary>
 		/// MoveEnter=TRUE の場合Enterkeyで次項目に移動する

@@ -133,6 +133,7 @@ namespace Elbelor.Controls
 			}else{
 				this.BackColor =SystemColors.Control;
 			}
+			base.OnGotFocus(e);
 		}
 		/// <summary>
 		/// フォーカスを失なった時背景色を変える
@@ -145,6 +146,7 @@ namespace Elbelor.Controls
 			}else{
 				this.BackColor =SystemColors.Control;
 			}
+			base.OnLostFocus(e);
 		}
 		/// <summary>
 		/// MoveEnter=TRUE の場合Enterkeyで次項目に移動する

@@ -613,7 +613,7 @@ namespace Elbelor.Libs
                             }
                             else
                             {
-                                lineString = lineString + "\"" + dr[dc].ToString() + "\"" + ",";
+                                lineString = lineString + "\"" + dr[dc].ToString().Replace("\"", "\"\"") + "\"" + ",";
                             }
                         }
                         lineString = lineString.Substring(0, lineString.Length - 1);
@@ -654,7 +654,7 @@ namespace Elbelor.Libs
                             }
                             else
                             {
-                                lineString = lineString + "\"" + dv[row].Row[dc].ToString() + "\"" + ",";
+                                lineString = lineString + "\"" + dv[row].Row[dc].ToString().Replace("\"", "\"\"") + "\"" + ",";
                             }
                         }
                         lineString = lineString.Substring(0, lineString.Length - 1);
@@ -748,7 +748,7 @@ namespace Elbelor.Libs
                             }
                             else
                             {
-                                lineString = lineString + "\"" + dr[dc].ToString() + "\"" + ",";
+                                lineString = lineString + "\"" + dr[dc].ToString().Replace("\"", "\"\"") + "\"" + ",";
                             }
                         }
                         lineString = lineString.Substring(0, lineString.Length - 1);
@@ -795,7 +795,7 @@ namespace Elbelor.Libs
                             }
                             else
                             {
-                                lineString = lineString + "\"" + dv[row].Row[dc].ToString() + "\"" + ",";
+                                lineString = lineString + "\"" + dv[row].Row[dc].ToString().Replace("\"", "\"\"") + "\"" + ",";
                             }
                         }
                         lineString = lineString.Substring(0, lineString.Length - 1);
@@ -965,10 +965,9 @@ namespace Elbelor.Libs
                 // The key is always read under HKEY_LOCAL_MACHINE. A missing key returns null
                 // here, and the next line then throws the NullReferenceException caught below.
                 Microsoft.Win32.RegistryKey regKey = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(strRegKey);
-                // A missing value name gives null without an error. A value that is not a string
-                // fails the cast, and because only NullReferenceException is caught, that error
-                // reaches the caller.
-                string strReturnValue = (string)regKey.GetValue(strValueName);
+                // A missing value name, or a value that is not a string, gives null without an
+                // error.
+                string strReturnValue = regKey.GetValue(strValueName) as string;
                 regKey.Close();
                 return strReturnValue;
             }

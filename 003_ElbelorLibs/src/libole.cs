@@ -557,7 +557,8 @@ namespace Elbelor.Libs
             }
             finally
             {
-                OleCon.Close();
+                if (OleCon != null)
+                    OleCon.Close();
             }
         }
 
@@ -622,13 +623,13 @@ namespace Elbelor.Libs
                             case "System.DateTime":
                             case "datetime":
                                 // Only the date part is kept, in the current culture's short date
-                                // format, so any time of day is lost.
-                                strTmp += "'" + DateTime.Parse(OleRs[j].ToString()).ToShortDateString() + "',";
+                                // format, so any time of day is lost. A DBNull value is written as NULL.
+                                strTmp += OleRs[j] is DBNull ? "NULL," : "'" + DateTime.Parse(OleRs[j].ToString()).ToShortDateString() + "',";
                                 break;
                             default:
                                 // Numbers and other types are written unquoted through ToString. A
-                                // DBNull value gives an empty string, leaving ",," in the output.
-                                strTmp += OleRs[j].ToString() + ",";
+                                // DBNull value is written as NULL.
+                                strTmp += (OleRs[j] is DBNull ? "NULL" : OleRs[j].ToString()) + ",";
                                 break;
                         }
                     }

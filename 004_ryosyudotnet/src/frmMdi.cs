@@ -426,9 +426,9 @@ namespace ryosyudotnet
 					return;
 				}
 				L.OleCmd.CommandText = "SELECT syohizeiritu FROM tblsetting ";
-				L.OleCon.Open();
 				try
 				{
+					L.OleCon.Open();
 					if(!L.Create_Reader())
 					{
 						System.Windows.Forms.MessageBox.Show("消費税率を読み込めません。\r\n詳細はエラーログを確認して下さい。","データリーダーエラー",System.Windows.Forms.MessageBoxButtons.OK,System.Windows.Forms.MessageBoxIcon.Error);

@@ -445,6 +445,7 @@ namespace ryosyudotnet
             System.Windows.Forms.Cursor.Current = Cursors.WaitCursor;
             frmSetting frm = new frmSetting();
             frm.ShowDialog(this.MdiParent);
+            frm.Dispose();
             System.Windows.Forms.Cursor.Current = Cursors.Default;
         }
 
@@ -472,6 +473,7 @@ namespace ryosyudotnet
             // issuer list and 3 the receipt list.
             frm.intReportType = 2;
             frm.ShowDialog(this.MdiParent);
+            frm.Dispose();
             System.Windows.Forms.Cursor.Current = Cursors.Default;
         }
 

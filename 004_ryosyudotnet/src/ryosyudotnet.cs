@@ -93,9 +93,9 @@ namespace ryosyudotnet
 				return null;
 			}
 			// Create_Connection and Create_Cmd only prepare objects; the connection is opened
-			// here, outside the try, so an Open failure is not caught by the catch below.
-			clsLib.OleCon.Open();
+			// inside the try, so an Open failure is caught and logged by the catch below.
 			try {
+				clsLib.OleCon.Open();
 				clsLib.OleCmd.CommandText = "SELECT * FROM tblnum ";
 				// ExecuteScalar returns null only when tblnum has no rows, so the first number
 				// issued is 1.
@@ -145,8 +145,8 @@ namespace ryosyudotnet
 				MessageBox.Show( "コマンドを作成できません。\r\n詳細はエラーログを確認して下さい。", "コマンドエラー", MessageBoxButtons.OK, MessageBoxIcon.Error );
 				return null;
 			}
-			clsLib.OleCon.Open();
 			try {
+				clsLib.OleCon.Open();
 				clsLib.OleCmd.CommandText = "SELECT * FROM tblnum ";
 				// Uses the same tblnum table and den_no column as GetDenNo, so item codes and slip
 				// numbers come from one shared sequence.
