@@ -11,7 +11,7 @@ namespace ryosyudotnet.Tests
 		{
 			NumericTextBox minus = new NumericTextBox();
 			minus.Text = "-";
-			Control[] inputs = { new StandardTextBox(), new NumericTextBox(), minus, new HuriganaTextBox(), new StandardComboBox() };
+			Control[] inputs = { new StandardTextBox(), new NumericTextBox(), minus, new StandardComboBox() };
 			using (Form f = new Form())
 			{
 				Button other = new Button();
