@@ -810,9 +810,10 @@ namespace Elbelor.Libs
                         Application.DoEvents();
                     }
                 }
-                // An input that is neither a DataTable nor a DataView skips both branches and
-                // reaches this line. It leaves an empty file and returns true, while ExportCsv
-                // returns false in that case.
+                else
+                {
+                    return false;
+                }
                 return true;
             }
             catch (Exception e)
