@@ -10,13 +10,6 @@ using libole = Elbelor.Libs.libole;
 
 namespace ryosyudotnet
 {
-    /// <summary>
-    /// Holds a process-wide Hashtable; it starts null until something assigns it.
-    /// </summary>
-    internal static class SharedTable
-    {
-        internal static System.Collections.Hashtable Items;
-    }
 	public class ryosyudotnet
 	{
 		// アプリのレジストリキー
