@@ -8,7 +8,7 @@ using System.Windows.Forms;
 namespace Elbelor.Controls
 {
 	/// <summary>
-	/// Graddient系のColorを描画し、文字列を表示できるボタンクラスです
+	/// Gradient系のColorを描画し、文字列を表示できるボタンクラスです
 	/// </summary>
 	[ToolboxBitmap(typeof(System.Windows.Forms.Button))]
 	public class GradientButton : System.Windows.Forms.Button
@@ -183,10 +183,9 @@ namespace Elbelor.Controls
 			// text top-left and Far puts it bottom-right.
 			sf.LineAlignment=_stringAlign;
 
-			// The text colour comes from ForeColor, whatever the variable name says.
-			Brush whiteBrush=new SolidBrush(this.ForeColor);
-			pe.Graphics.DrawString(this.Text,this.Font,whiteBrush,(RectangleF)ClientRectangle,sf);
-			whiteBrush.Dispose();
+			Brush foreBrush=new SolidBrush(this.ForeColor);
+			pe.Graphics.DrawString(this.Text,this.Font,foreBrush,ClientRectangle,sf);
+			foreBrush.Dispose();
 			sf.Dispose();
 		}
 	}

@@ -18,7 +18,7 @@ namespace Elbelor.Controls
         private ButtonState btnState;
         private System.ComponentModel.Container components = null;
 
-        private System.EventArgs resizeEeventArgs = null;
+        private System.EventArgs resizeEventArgs = null;
 
         private string _strComment;
 
@@ -206,7 +206,7 @@ namespace Elbelor.Controls
                     }
                     else if(this.Focused)
                     {
-                        this.DrawFoucusedButton(g);
+                        this.DrawFocusedButton(g);
                     }
                     else
                     {
@@ -244,7 +244,7 @@ namespace Elbelor.Controls
         /// フォーカス時の描画
         /// </summary>
         /// <param name="g">Graphicsオブジェクト</param>
-        private void DrawFoucusedButton(Graphics g)
+        private void DrawFocusedButton(Graphics g)
         {
             this.DrawButton(g,Color.Navy,Color.White);
         }
@@ -417,23 +417,23 @@ namespace Elbelor.Controls
             path.Dispose();
             if(oldRegion!=null)oldRegion.Dispose();
             base.OnResize (e);
-            //ボタンをリサイズすると背景が汚くなるので、再描画を行う為にEeventArgsを保存、
+            //ボタンをリサイズすると背景が汚くなるので、再描画を行う為にEventArgsを保存、
             //Idleになったら再描画しイベントArgをnullにする
-            if(this.resizeEeventArgs == null)
+            if(this.resizeEventArgs == null)
             {
-                this.resizeEeventArgs = e;
+                this.resizeEventArgs = e;
                 System.Windows.Forms.Application.Idle += new EventHandler(OnIdleInvalidate);
             }
         }
         private void OnIdleInvalidate(Object s,EventArgs e)
         {
-            if(this.resizeEeventArgs != null)
+            if(this.resizeEventArgs != null)
             {
                 // Repaints once after resizing settles, then clears the flag and detaches. The
                 // removal works because a new delegate for the same target and method compares
                 // equal to the one added.
                 this.Invalidate();
-                this.resizeEeventArgs = null;
+                this.resizeEventArgs = null;
                 System.Windows.Forms.Application.Idle -= new EventHandler(OnIdleInvalidate);
             }
         }
