@@ -163,20 +163,20 @@ namespace Elbelor.Controls
 			int result=-1;
 			switch(e.KeyChar)
 			{
-				case  (char)13://Enter
-				case  (char)48:
-				case  (char)49:
-				case  (char)50:
-				case  (char)51:
-				case  (char)52:
-				case  (char)53:
-				case  (char)54:
-				case  (char)55:
-				case  (char)56:
-				case  (char)57:
+				case  '\r'://Enter
+				case  '0':
+				case  '1':
+				case  '2':
+				case  '3':
+				case  '4':
+				case  '5':
+				case  '6':
+				case  '7':
+				case  '8':
+				case  '9':
 					result=e.KeyChar;
 					break;
-				case (char)46://.
+				case '.':
 					// The check runs against the whole text, not the selection, so a dot cannot be
 					// typed over a selection that already contains one.
 					if(this.Text.IndexOf(".")>-1){
@@ -185,7 +185,7 @@ namespace Elbelor.Controls
 						result=e.KeyChar;
 					}
 					break;
-				case (char)45://-
+				case '-':
 					// A '-' can be typed at any position; OnLostFocus later moves it to the front.
 					if(this.Text.IndexOf("-")>-1){
 						result=-1;
@@ -196,7 +196,7 @@ namespace Elbelor.Controls
 				case (char)3://Ctrl+C
 				case (char)22://Ctrl+V
 				case (char)24://Ctrl+X
-				case (char)8://バックスペースキー
+				case '\b'://バックスペースキー
 					result=e.KeyChar;
 					break;
 				default:
