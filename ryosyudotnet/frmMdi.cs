@@ -691,12 +691,10 @@ namespace ryosyudotnet
 				// value cannot be parsed, the error is logged and shown, and the prompt still
 				// follows.
 				LastTime = System.DateTime.Parse(R.GetRegKey("LastOptimize"));
-				DateTime NowTime;
-				NowTime = System.DateTime.Now;
 				// The prompt appears only once seven whole days have passed. A last run on day N
 				// skips it on closes up to day N+6 and shows it from day N+7. Times of day are
 				// ignored on both sides.
-				if(NowTime.Date < LastTime.AddDays(7))
+				if(System.DateTime.Now.Date < LastTime.AddDays(7))
 				{
 					// The form is already closing, so it just returns; calling Application.Exit from
 					// here raises this Closing event again (endlessly under Mono).

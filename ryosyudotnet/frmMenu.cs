@@ -609,11 +609,10 @@ namespace ryosyudotnet
                 try
                 {
                     DateTime dn = DateTime.Parse(R.GetRegKey("LastOptimize"));
-                    DateTime dtoday = DateTime.Now;
                     // Quitting is silent while today is under seven days past the last recorded
                     // optimization. For example, if it was last done on day 1, the limit is day 8,
                     // so quitting on day 7 exits without asking and quitting on day 8 prompts.
-                    if (dtoday.Date < dn.AddDays(7))
+                    if (DateTime.Now.Date < dn.AddDays(7))
                     {
                         Application.Exit();
                         return;

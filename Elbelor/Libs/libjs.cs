@@ -893,11 +893,9 @@ namespace Elbelor.Libs
         //GetComputerName()
         public string GetComputerName()
         {
-            string strCompName;
             try
             {
-                strCompName = System.Windows.Forms.SystemInformation.ComputerName;
-                return strCompName;
+                return System.Windows.Forms.SystemInformation.ComputerName;
             }
             catch (Exception e)
             {
@@ -909,8 +907,6 @@ namespace Elbelor.Libs
         //GetIpAddress()
         public string GetIpAddress()
         {
-            string strIP;
-
             try
             {
                 // Without a network connection, no lookup is attempted and the result is null.
@@ -921,8 +917,7 @@ namespace Elbelor.Libs
                 }
                 // Only the first address the resolver returns for the machine's own name is used.
                 // Depending on the system, that address can be IPv4 or IPv6.
-                strIP = System.Net.Dns.Resolve(System.Windows.Forms.SystemInformation.ComputerName).AddressList[0].ToString();
-                return strIP;
+                return System.Net.Dns.Resolve(System.Windows.Forms.SystemInformation.ComputerName).AddressList[0].ToString();
             }
             catch (Exception e)
             {
