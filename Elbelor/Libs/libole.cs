@@ -516,14 +516,14 @@ namespace Elbelor.Libs
                 dbInfo.Columns.Add(new DataColumn("DATASOURCE"));
                 dbInfo.Columns.Add(new DataColumn("PROVIDER"));
                 dbInfo.Columns.Add(new DataColumn("SERVER_VERSION"));
-                dbInfo.Columns.Add(new DataColumn("OleConNECTION_TXT"));
+                dbInfo.Columns.Add(new DataColumn("CONNECTION_TXT"));
 
                 DataRow dr = dbInfo.NewRow();
                 dr["DATABASE_NAME"] = OleCon.Database.ToString();
                 dr["DATASOURCE"] = OleCon.DataSource.ToString();
                 dr["PROVIDER"] = OleCon.Provider.ToString();
                 dr["SERVER_VERSION"] = OleCon.ServerVersion.ToString();
-                dr["OleConNECTION_TXT"] = OleCon.ConnectionString.ToString();
+                dr["CONNECTION_TXT"] = OleCon.ConnectionString.ToString();
                 dbInfo.Rows.Add(dr);
 
                 // The fourth restriction is TABLE_TYPE, so TABLES and VIEWS are split by that
