@@ -316,7 +316,7 @@ namespace ryosyudotnet
 		/// <summary>税込金額に含まれる消費税（円未満切り捨て、端数の誤差が出ないよう decimal で計算）</summary>
 		private long Syohizei()
 		{
-			decimal decRitu = (decimal)ryosyudotnet.intSyohiZeiritu;
+			decimal decRitu = (decimal)ryosyudotnet.dblSyohiZeiritu;
 			return (long)J.StandardRoundDown((double)(txtKingaku.decimalValue * decRitu / (1 + decRitu)), 0);
 		}
 
@@ -374,7 +374,7 @@ namespace ryosyudotnet
 					break;
 				case 2:
 					rpt = new Reports.cryDenpyo3();
-					rpt.SetParameterValue("paramSyohizei", ryosyudotnet.intSyohiZeiritu * 100);
+					rpt.SetParameterValue("paramSyohizei", ryosyudotnet.dblSyohiZeiritu * 100);
 					break;
 				default:
 					rpt = new Reports.cryDenpyo();

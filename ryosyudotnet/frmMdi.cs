@@ -439,7 +439,7 @@ namespace ryosyudotnet
 					// the first row of tblsetting is used. If the table is empty, reading the
 					// field throws, the catch shows and logs the error, and the rate is not
 					// assigned here.
-					ryosyudotnet.intSyohiZeiritu = double.Parse(L.OleRs["syohizeiritu"].ToString())/100;
+					ryosyudotnet.dblSyohiZeiritu = double.Parse(L.OleRs["syohizeiritu"].ToString())/100;
 				}
 				catch (System.Exception ex)
 				{

@@ -108,7 +108,7 @@ namespace ryosyudotnet
 				return;
 			}
 			if (R.ExecuteParam("UPDATE tblsetting SET syohizeiritu = ? ", intRitu) < 1) { return; }
-			ryosyudotnet.intSyohiZeiritu = (double)intRitu / 100;
+			ryosyudotnet.dblSyohiZeiritu = (double)intRitu / 100;
 			this.Close();
 		}
 

@@ -70,7 +70,7 @@ namespace ryosyudotnet
 		public static int intForm = 5;// 同時に開くことの出来る子フォームの最大数
 		public static string strLicense1 = "OCUK0028";
 		public static string strLicense2 = "7750";
-		public static double intSyohiZeiritu = 0.05;// 仕様変更対策
+		public static double dblSyohiZeiritu = 0.05;// 仕様変更対策
 		/// <summary>伝票番号取得</summary>
 		public string GetDenNo()
 		{

@@ -14,7 +14,7 @@ namespace ryosyudotnet.Tests
 			using (frmDenpyo f = new frmDenpyo())
 			{
 				db.Lib().ExecuteSQL("INSERT INTO tblmydata (my_cd, my_name) VALUES ('0001', '株式会社テスト')");
-				ryosyudotnet.intSyohiZeiritu = 0.08;
+				ryosyudotnet.dblSyohiZeiritu = 0.08;
 				try
 				{
 					f.Show();
@@ -43,7 +43,7 @@ namespace ryosyudotnet.Tests
 				}
 				finally
 				{
-					ryosyudotnet.intSyohiZeiritu = 0.05;
+					ryosyudotnet.dblSyohiZeiritu = 0.05;
 				}
 			}
 		}

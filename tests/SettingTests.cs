@@ -19,11 +19,11 @@ namespace ryosyudotnet.Tests
 					TestDb.Field<TextBox>(f, "txtRitu").Text = "8";
 					TestDb.Click(f, "btnChange_Click");
 					Assert.Equal(8L, db.Scalar("SELECT syohizeiritu FROM tblsetting"));
-					Assert.Equal(0.08, ryosyudotnet.intSyohiZeiritu, 10);
+					Assert.Equal(0.08, ryosyudotnet.dblSyohiZeiritu, 10);
 				}
 				finally
 				{
-					ryosyudotnet.intSyohiZeiritu = 0.05;
+					ryosyudotnet.dblSyohiZeiritu = 0.05;
 				}
 			}
 		}

@@ -835,7 +835,7 @@ namespace Elbelor.Libs
         //===============================================================================================================================
         //指定桁で四捨五入
         //StandardRound(値, 桁数)
-        public double StandardRound(double intSuu, int intMarume)
+        public double StandardRound(double dblSuu, int intMarume)
         {
             try
             {
@@ -844,7 +844,7 @@ namespace Elbelor.Libs
                 double calc = System.Math.Pow(10, intMarume);
                 // Adding 0.5 and taking the floor rounds halves upward. StandardRound(12.3456, 2)
                 // gives floor(1235.06) / 100 = 12.35. StandardRound(-2.5, 0) gives -2, not -3.
-                return System.Math.Floor(intSuu * calc + 0.5) / calc;
+                return System.Math.Floor(dblSuu * calc + 0.5) / calc;
             }
             catch (Exception e)
             {
@@ -856,14 +856,14 @@ namespace Elbelor.Libs
         }
         //指定桁で切り上げ
         //StandardRoundUp(値, 桁数)
-        public double StandardRoundUp(double intSuu, int intMarume)
+        public double StandardRoundUp(double dblSuu, int intMarume)
         {
             try
             {
                 double calc = System.Math.Pow(10, intMarume);
                 // Ceiling rounds toward positive infinity. StandardRoundUp(1.231, 2) gives 1.24,
                 // and StandardRoundUp(-1.231, 2) gives -1.23.
-                return System.Math.Ceiling(intSuu * calc) / calc;
+                return System.Math.Ceiling(dblSuu * calc) / calc;
             }
             catch (Exception e)
             {
@@ -873,14 +873,14 @@ namespace Elbelor.Libs
         }
         //指定桁で切り下げ
         //StandardRoundDown(値, 桁数)
-        public double StandardRoundDown(double intSuu, int intMarume)
+        public double StandardRoundDown(double dblSuu, int intMarume)
         {
             try
             {
                 double calc = System.Math.Pow(10, intMarume);
                 // Floor rounds toward negative infinity. StandardRoundDown(-1.231, 2) gives -1.24,
                 // not -1.23.
-                return System.Math.Floor(intSuu * calc) / calc;
+                return System.Math.Floor(dblSuu * calc) / calc;
             }
             catch (Exception e)
             {
