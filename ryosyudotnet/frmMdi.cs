@@ -746,8 +746,8 @@ namespace ryosyudotnet
 		private void mncDelete_Click(object sender, System.EventArgs e)
 		{
 			Cursor.Current = System.Windows.Forms.Cursors.WaitCursor;
-			frmDelete Instance = new frmDelete();
-			Instance.ShowDialog(this);
+			frmDelete frmDeleteInstance = new frmDelete();
+			frmDeleteInstance.ShowDialog(this);
 			Cursor.Current = System.Windows.Forms.Cursors.Default;
 		}
 
@@ -756,8 +756,8 @@ namespace ryosyudotnet
 		{
 			if(!R.FormOpenCheck(this)){return;}
 			Cursor.Current = System.Windows.Forms.Cursors.WaitCursor;
-			frmBackUp Instance = new frmBackUp();
-			Instance.ShowDialog(this);
+			frmBackUp frmBackUpInstance = new frmBackUp();
+			frmBackUpInstance.ShowDialog(this);
 			Cursor.Current = System.Windows.Forms.Cursors.Default;
 		}
 
@@ -810,8 +810,8 @@ namespace ryosyudotnet
 		{
 			Cursor.Current = System.Windows.Forms.Cursors.WaitCursor;
 
-			frmSyohizei Instance = new frmSyohizei();
-			Instance.ShowDialog(this);
+			frmSyohizei frmSyohizeiInstance = new frmSyohizei();
+			frmSyohizeiInstance.ShowDialog(this);
 
 			Cursor.Current = System.Windows.Forms.Cursors.Default;
 		}
